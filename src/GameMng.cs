@@ -422,6 +422,9 @@ public class GameMng : GamePropertyMng
       }
     }
 
+    //オープニングを消す
+    Destroy(goOp);
+
     //ゲームスタートフラグを通す
     PPMng.Instance.setPPOpeningState(1);
 
@@ -3031,6 +3034,7 @@ public class GameMng : GamePropertyMng
     // 広告除去アイテムを持っていたら、広告を消去する
     if (PPMng.Instance.cPurchasedItems[4] == '1')
     {
+      AdsManager.instance.AdsViewFlg = 0;
       AdsManager.instance.ctrlShowBanner(1, false);
       AdsManager.instance.NendAdNative_View(false);
     }
