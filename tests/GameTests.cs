@@ -139,6 +139,8 @@ public class GameTests
     Assert.Equal("1", label(HEADER + "MoneyTxt"));
     Assert.Equal(1, PlayerPrefs.GetInt("HaveMoney"));
     Assert.Contains(GameObject.Find("Sound").GetComponents<AudioSource>(), a => a.clip.name == "coin");
+    restart();
+    Assert.Equal("1", label(HEADER + "MoneyTxt"));
   }
 
   [Fact]
@@ -152,6 +154,10 @@ public class GameTests
     Assert.True(find("WhiteEndFade").activeSelf);
     Engine.Run(1f);
     Assert.True(logged("scene LoadGameToStoryScene"));
+
+    restart();
+    Assert.Equal("1_1_2", PPMng.Instance.getStoryCSVName());
+    Assert.Equal('1', PPMng.Instance.cViewedStorys[1]);
   }
 
   [Fact]
@@ -162,6 +168,7 @@ public class GameTests
     eat(gm);
     Assert.Equal(2, PlayerPrefs.GetInt("NowLv"));
     Assert.Equal("2_1_1", PlayerPrefs.GetString("StoryCSVName"));
+    restart();
     Assert.Equal("4/200", label(HEADER + "ExpTxt"));
     Assert.Equal("status_story1", sprite(HEADER + "Lv/2"));
   }
