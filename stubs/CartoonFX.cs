@@ -1,4 +1,4 @@
-// スタンドイン: Cartoon FX のエフェクト部品の代用品。
+// スタンドイン（stand-in）: Cartoon FX のエフェクト部品の代用品。
 using UnityEngine;
 
 // ループするエフェクトを一定時間で止める

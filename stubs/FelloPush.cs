@@ -1,4 +1,4 @@
-// スタンドイン: FelloPush（ローカル通知プラグイン）の代用品。予約された通知を持ち、出す。
+// スタンドイン（stand-in）: FelloPush（ローカル通知プラグイン）の代用品。予約された通知を持ち、出す。
 using System;
 using System.Collections.Generic;
 using UnityEngine;

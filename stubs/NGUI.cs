@@ -1,4 +1,4 @@
-// スタンドイン: NGUI の代用品。ゲームのコードが呼ぶメンバーだけ。
+// スタンドイン（stand-in）: NGUI の代用品。ゲームのコードが呼ぶメンバーだけ。
 // トゥイーンは有効な間進み、duration で終わりに着くと onFinished を呼ぶ。
 using System;
 using System.Collections.Generic;

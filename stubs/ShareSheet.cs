@@ -1,4 +1,4 @@
-// スタンドイン: スマホの共有シート（SNS シェア）の代用品。共有されたものを持ち、出す。
+// スタンドイン（stand-in）: スマホの共有シート（SNS シェア）の代用品。共有されたものを持ち、出す。
 using System.Collections.Generic;
 using UnityEngine;
 
