@@ -9,11 +9,15 @@ public static class GameHost
 {
   public static GameObject goUIRoot;
   public static GameObject goGameMng;
+  // 移ったほかのシーン（ストーリーシーンはこのプロジェクトにない）
+  public static string strOtherScene;
 
   // GameMng が名前で探すもの、インスペクターで持つものを作る
   public static GameMng Build()
   {
     Engine.Reset();
+    Engine.onSceneLoaded = sceneLoaded;
+    strOtherScene = null;
     AdsManager.instance = new AdsManager();
     goUIRoot = new GameObject("UI Root");
     goUIRoot.AddComponent<AudioSource>();
@@ -47,6 +51,17 @@ public static class GameHost
     EventDelegate.Set(twaWhite.onFinished, gm.goToStoryScene);
     gm.goTapParticle = goTapParticle;
     return gm;
+  }
+
+  // ゲームシーンの読み直し（リセットのあと）はセーブからシーンを作り直して最初のフレームを回す
+  private static void sceneLoaded(string strScene)
+  {
+    if (strScene != "LoadStoryToGameScene") strOtherScene = strScene;
+    else
+    {
+      Build();
+      Engine.Step();
+    }
   }
 
   private static GameObject child(string strName)
@@ -90,9 +105,11 @@ public static class GameHost
 
   public static void Main()
   {
+    // Unity はプレーヤーが触れる前にシーンを始める
     Build();
+    Engine.Step();
     string line;
-    while ((line = Console.ReadLine()) != null)
+    while (strOtherScene == null && (line = Console.ReadLine()) != null)
     {
       string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
       if (words.Length == 0) continue;
@@ -115,6 +132,11 @@ public static class GameHost
         Console.WriteLine("error: " + e.Message);
       }
     }
-    Engine.Quit();
+    if (strOtherScene == null) Engine.Quit();
+    else
+    {
+      Console.WriteLine(strOtherScene + " is not part of this project: the run ends here");
+      PlayerPrefs.Save();
+    }
   }
 }

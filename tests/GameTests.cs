@@ -12,6 +12,7 @@ public class GameTests
   public GameTests()
   {
     PlayerPrefs.DeleteAll();
+    Engine.listLog.Clear();
   }
 
   // 戻ってきたプレーヤー（1時間離れていた）で始める
@@ -71,6 +72,7 @@ public class GameTests
     restart();
     Assert.NotNull(find("Panel4/OpPanel(Clone)"));
     Assert.Equal("op", bgm());
+    Assert.True(logged("sound op"));
     Assert.Null(find("Panel3/Header(Clone)"));
     Assert.False(find("WhiteEndFade").activeSelf);
   }
@@ -151,8 +153,6 @@ public class GameTests
     eat(gm);
     Assert.Equal("1_1_2", PlayerPrefs.GetString("StoryCSVName"));
     Assert.Equal('1', PlayerPrefs.GetString("ViewedStory")[1]);
-    Assert.True(find("WhiteEndFade").activeSelf);
-    Engine.Run(1f);
     Assert.True(logged("scene LoadGameToStoryScene"));
 
     restart();
@@ -181,7 +181,9 @@ public class GameTests
     Assert.True(click("Panel4/SroryHistryPanel(Clone)/Story1"));
     Assert.Equal("1_1_1", PlayerPrefs.GetString("StoryCSVNameFromPopUp"));
     Engine.Run(2f);
-    Assert.True(logged("scene LoadGameToStoryScene"));
+    Assert.Single(Engine.listLog, "scene LoadGameToStoryScene");
+    Assert.Equal("LoadGameToStoryScene", GameHost.strOtherScene);
+    Assert.Null(GameObject.Find("GameMng"));
 
     restart();
     Assert.True(click("Panel4/SroryHistryPanel(Clone)/Ending2"));
@@ -327,6 +329,7 @@ public class GameTests
     Assert.Equal(0f, AudioListener.volume);
     Assert.Equal(2, PlayerPrefs.GetInt("AudioSetting"));
     Assert.Equal("sound_off", sprite(SETTING + "SettingContents/SoundOnOff"));
+    int iLog = Engine.listLog.Count;
 
     Assert.True(click(SETTING + "SettingContents/StafBtn"));
     Assert.True(find(SETTING + "StaffContents").activeSelf);
@@ -354,7 +357,8 @@ public class GameTests
     Assert.False(PlayerPrefs.HasKey("OpeningState"));
     Assert.Equal("010000", PlayerPrefs.GetString("PurchasedItem"));
     Assert.Equal(2, PlayerPrefs.GetInt("AudioSetting"));
-    Assert.Null(find("Panel3/Header(Clone)"));
+    Assert.NotNull(find("Panel4/OpPanel(Clone)"));
+    Assert.DoesNotContain(Engine.listLog.Skip(iLog), s => s.StartsWith("sound "));
   }
 
   [Fact]
@@ -449,6 +453,7 @@ public class GameTests
     Engine.Run(1f);
     gm.setOneShot("cancel");
     Assert.Single(GameObject.Find("Sound").GetComponents<AudioSource>());
+    Assert.True(logged("sound play3") && logged("sound coin") && logged("sound cancel"));
   }
 
   //====================
@@ -464,7 +469,7 @@ public class GameTests
     Assert.Equal("1_9_1", PlayerPrefs.GetString("StoryCSVName"));
     Assert.Equal('1', PlayerPrefs.GetString("ViewedStory")[3]);
     Assert.Equal('1', PlayerPrefs.GetString("StillBtnOpened")[4]);
-    Assert.True(find("WhiteEndFade").activeSelf);
+    Assert.True(logged("scene LoadGameToStoryScene"));
   }
 
   [Fact]
