@@ -91,13 +91,14 @@ public static class GameHost
     goGameMng.SendMessage(methodName, args);
   }
 
-  // UI Root の下のアクティブなオブジェクトを木で出す（ラベルの文字とスプライトの名前つき）
+  // UI Root の下のアクティブなオブジェクトを木で出す（ラベルの文字、スプライトの名前、トゥイーンで動くものの位置つき）
   public static string Show(Transform t = null, string indent = "")
   {
     t = t ?? goUIRoot.transform;
     UILabel uil = t.GetComponent<UILabel>();
     UISprite uis = t.GetComponent<UISprite>();
-    string str = indent + t.gameObject.name + (uil ? " \"" + uil.text + "\"" : "") + (uis && uis.spriteName != "" ? " [" + uis.spriteName + "]" : "") + "\n";
+    string str = indent + t.gameObject.name + (uil ? " \"" + uil.text + "\"" : "") + (uis && uis.spriteName != "" ? " [" + uis.spriteName + "]" : "")
+      + (t.GetComponent<TweenPosition>() ? " " + t.localPosition : "") + "\n";
     for (int i = 0; i < t.childCount; i++)
       if (t.GetChild(i).gameObject.activeSelf) str += Show(t.GetChild(i), indent + "  ");
     return str;

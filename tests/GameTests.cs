@@ -199,6 +199,7 @@ public class GameTests
   public void Job08_ChangeButtonShowsAndHidesFooter()
   {
     GameMng gm = start();
+    Assert.Equal(-120f, find(FOOTER + "Item").transform.localPosition.y);
     Assert.True(click(FOOTER + "ChangeBtn"));
     Engine.Run(0.5f);
     Assert.Equal(0f, find(FOOTER + "Item").transform.localPosition.y);
