@@ -12,7 +12,8 @@ public static class GameHost
   // 移ったほかのシーン（ストーリーシーンはこのプロジェクトにない）
   public static string strOtherScene;
 
-  // GameMng が名前で探すもの、インスペクターで持つものを作る
+  // GameMng が名前で探すもの、インスペクターで持つものを作り、最初のフレームを回す
+  // （Unity はプレーヤーが触れる前にシーンを始める）
   public static GameMng Build()
   {
     Engine.Reset();
@@ -50,18 +51,15 @@ public static class GameHost
     gm.goWhiteEndFade = goWhiteEndFade;
     EventDelegate.Set(twaWhite.onFinished, gm.goToStoryScene);
     gm.goTapParticle = goTapParticle;
+    Engine.Step();
     return gm;
   }
 
-  // ゲームシーンの読み直し（リセットのあと）はセーブからシーンを作り直して最初のフレームを回す
+  // ゲームシーンの読み直し（リセットのあと）はセーブからシーンを作り直す
   private static void sceneLoaded(string strScene)
   {
     if (strScene != "LoadStoryToGameScene") strOtherScene = strScene;
-    else
-    {
-      Build();
-      Engine.Step();
-    }
+    else Build();
   }
 
   private static GameObject child(string strName)
@@ -106,9 +104,7 @@ public static class GameHost
 
   public static void Main()
   {
-    // Unity はプレーヤーが触れる前にシーンを始める
     Build();
-    Engine.Step();
     string line;
     while (strOtherScene == null && (line = Console.ReadLine()) != null)
     {

@@ -27,9 +27,7 @@ public class GameTests
   // セーブはそのままでアプリをもう一度起動する
   static GameMng restart()
   {
-    GameMng gm = GameHost.Build();
-    Engine.Step();
-    return gm;
+    return GameHost.Build();
   }
 
   static void save(int iLv, string strStory, int iPer, int iExp)
