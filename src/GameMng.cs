@@ -2917,6 +2917,9 @@ public class GameMng : GamePropertyMng
   // アイテム使用命令 アイテム１
   public void setItemUse1(string[] strArrArg)
   {
+    // 持っていないアイテムは使えない
+    if (strArrArg[0] != "0" && PPMng.Instance.iHaveItem1 <= 0) return;
+
     bItemUseFlg = true;
     S_Footer.S_Item.goObj.GetComponent<BoxCollider>().enabled = false;
     S_Footer.S_Item.goObj.GetComponent<UISprite>().color = new Color32(100, 100, 150, 255);
@@ -2961,6 +2964,9 @@ public class GameMng : GamePropertyMng
   // アイテム使用命令 アイテム２
   public void setItemUse2()
   {
+    // 持っていないアイテムは使えない
+    if (PPMng.Instance.iHaveItem2 <= 0) return;
+
     // SE
     setOneShot("item_use");
 

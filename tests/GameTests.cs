@@ -279,6 +279,12 @@ public class GameTests
     Assert.Null(find("Panel1/ItemUseBg(Clone)"));
     Assert.Equal("play1", bgm());
     Assert.Equal(0f, PlayerPrefs.GetFloat("ItemRestTime"));
+
+    // 持っていないアイテムは使えない
+    Assert.True(click(FOOTER + "Item"));
+    Assert.True(click("Panel4/ItemPanel(Clone)/UseBtn1"));
+    Assert.Equal(0, PlayerPrefs.GetInt("HaveItem1"));
+    Assert.Null(find("Panel1/ItemUseBg(Clone)"));
   }
 
   [Fact]
@@ -295,6 +301,11 @@ public class GameTests
     Assert.Null(find("Panel1/ItemUseBg(Clone)"));
     eat(gm);
     Assert.Equal(16, PlayerPrefs.GetInt("Exp"));
+
+    Assert.True(click(FOOTER + "Item"));
+    Assert.True(click("Panel4/ItemPanel(Clone)/UseBtn2"));
+    Assert.Equal(0, PlayerPrefs.GetInt("HaveItem2"));
+    Assert.False(gm.bItemUseFlg2);
   }
 
   [Fact]
