@@ -475,7 +475,8 @@ public class GameMng : GamePropertyMng
       StartCoroutine("scScreenNativeAD");
     }
 
-    setMainBGM(PPMng.Instance.iClubActType);
+    // アイテム使用中はアイテムのBGMのまま
+    if (!bItemUseFlg) setMainBGM(PPMng.Instance.iClubActType);
 
     if (PPMng.Instance.cPurchasedItems[4] != '1')
       AdsManager.instance.ctrlShowBanner(1, true);
@@ -2404,8 +2405,8 @@ public class GameMng : GamePropertyMng
       footerBtnOnOff(true);
       StartCoroutine("scScreenNativeAD");
 
-      //メインBGMに遷移させる
-      setMainBGM(PPMng.Instance.iClubActType);
+      //アイテム使用中でなければメインBGMに遷移させる
+      if (!bItemUseFlg && !bItemUseFlg2) setMainBGM(PPMng.Instance.iClubActType);
     }
   }
 

@@ -275,6 +275,10 @@ public class GameTests
 
     gm = restart();
     Assert.NotNull(find("Panel1/ItemUseBg(Clone)"));
+    Assert.Equal("play5", bgm());
+    Assert.True(click("Panel3/HamuGage(Clone)"));
+    Assert.True(click("Panel4/HamuPanel(Clone)/CloseBtn"));
+    Assert.Equal("play5", bgm());
     Engine.Run(gm.fItemUseTime - 2f);
     Assert.Null(find("Panel1/ItemUseBg(Clone)"));
     Assert.Equal("play1", bgm());
