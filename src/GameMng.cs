@@ -816,8 +816,9 @@ public class GameMng : GamePropertyMng
             GachaM.uisHungryLv[iNow - 1].spriteName = "hamu_gage1";
         }
 
-
-        saveGachaTime();
+        // 回復した間隔の分だけ時間を進める（離れていた間の残りは次の回で回復する）
+        PPMng.Instance.dtBoforeGachaTime += ts;
+        PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
       }
     }
     else

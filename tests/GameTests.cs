@@ -581,6 +581,21 @@ public class GameTests
     Assert.False(find("Panel3/HamuGage(Clone)/CountTime").activeSelf);
   }
 
+  // 一時停止していた間の分も、残りの時間も、次の回で回復する
+  [Fact]
+  public void GachaPointsComeBackForPausedTime()
+  {
+    PlayerPrefs.SetInt("GachaGagePoint", 2);
+    PlayerPrefs.SetString("LastGachaTime", DateTime.Now.AddMinutes(-4).ToString());
+    start();
+    Engine.Pause(true);
+    PPMng.Instance.dtBoforeGachaTime -= TimeSpan.FromMinutes(11);
+    Engine.Pause(false);
+    Engine.Run(4f);
+    Assert.Equal(5, PlayerPrefs.GetInt("GachaGagePoint"));
+    Assert.True(find("Panel3/HamuGage(Clone)/5").activeSelf);
+  }
+
   [Fact]
   public void HelpFromSettingKeepsSettingAndBlackBackground()
   {
