@@ -866,7 +866,7 @@ public class GameMng : GamePropertyMng
       for (int i = 0; i < 5; i++)
         goHamuGagePoint[i].SetActive(true);
     }
-    else if (iGetPointNum == 0)
+    else if (iGetPointNum <= 0)
     {
       for (int i = 0; i < PPMng.Instance.getPPGachaGagePoint(); i++)
         goHamuGagePoint[i].SetActive(true);

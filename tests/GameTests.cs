@@ -557,6 +557,7 @@ public class GameTests
   [Theory]
   [InlineData(2, 1.1, 3)]
   [InlineData(4, 3, 5)]
+  [InlineData(2, -1.1, 2)]
   public void GachaPointsComeBackForTimeAwayUpToFive(int iPoint, double dSpans, int iExpected)
   {
     PlayerPrefs.SetInt("GachaGagePoint", iPoint);
