@@ -3187,11 +3187,11 @@ public class GameMng : GamePropertyMng
   {
     // スチルボタンを全開放
     for (int x = 0; x <= 14; x++)
-      PPMng.Instance.upDateStringPrefs("StillBtnOpened", x, 14);
+      PPMng.Instance.upDateStringPrefs("StillBtnOpened", x, 15);
 
     // 最後の３つだけロック
     for (int x = 12; x <= 14; x++)
-      PPMng.Instance.upDateStringPrefsChar("StillBtnOpened", x, 14, '0');
+      PPMng.Instance.upDateStringPrefsChar("StillBtnOpened", x, 15, '0');
 
     // ビューステータスリストを全開放
     for (int x = 0; x <= 49; x++)
