@@ -889,7 +889,10 @@ public class GameMng : GamePropertyMng
           goHamuGagePoint[i].SetActive(true);
 
         bCountDownFlg = true;
-        saveGachaTime();
+
+        // 回復した間隔の分だけ時間を進める（残りは次の回復に回す）
+        PPMng.Instance.dtBoforeGachaTime = dtBef.AddSeconds(iGetPointNum * fTimeSpan);
+        PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
       }
     }
   }

@@ -555,7 +555,6 @@ public class GameTests
   }
 
   [Theory]
-  [InlineData(2, 1.1, 3)]
   [InlineData(4, 3, 5)]
   [InlineData(2, -1.1, 2)]
   public void GachaPointsComeBackForTimeAwayUpToFive(int iPoint, double dSpans, int iExpected)
@@ -580,6 +579,17 @@ public class GameTests
     Assert.True(find("Panel3/HamuGage(Clone)/5").activeSelf);
     Engine.Run(1f);
     Assert.False(find("Panel3/HamuGage(Clone)/CountTime").activeSelf);
+  }
+
+  // 離れていた時間の残りは次のポイントに回る
+  [Fact]
+  public void GachaTimeLeftOverCountsTowardTheNextPoint()
+  {
+    PlayerPrefs.SetInt("GachaGagePoint", 2);
+    PlayerPrefs.SetString("LastGachaTime", DateTime.Now.AddSeconds(-300 * 1.5).ToString());
+    start();
+    Assert.Equal(3, PlayerPrefs.GetInt("GachaGagePoint"));
+    Assert.StartsWith("02:", label("Panel3/HamuGage(Clone)/CountTime/TimeLabel"));
   }
 
   // 一時停止していた間の分も、残りの時間も、次の回で回復する
