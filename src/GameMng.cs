@@ -817,8 +817,7 @@ public class GameMng : GamePropertyMng
         }
 
         // 回復した間隔の分だけ時間を進める（離れていた間の残りは次の回で回復する）
-        PPMng.Instance.dtBoforeGachaTime += ts;
-        PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
+        saveGachaTime(PPMng.Instance.dtBoforeGachaTime + ts);
       }
     }
     else
@@ -891,16 +890,20 @@ public class GameMng : GamePropertyMng
         bCountDownFlg = true;
 
         // 回復した間隔の分だけ時間を進める（残りは次の回復に回す）
-        PPMng.Instance.dtBoforeGachaTime = dtBef.AddSeconds(iGetPointNum * fTimeSpan);
-        PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
+        saveGachaTime(dtBef.AddSeconds(iGetPointNum * fTimeSpan));
       }
     }
   }
 
   private void saveGachaTime()
   {
+    saveGachaTime(DateTime.Now);
+  }
+
+  private void saveGachaTime(DateTime dtTime)
+  {
     //保存する
-    PPMng.Instance.dtBoforeGachaTime = DateTime.Now;
+    PPMng.Instance.dtBoforeGachaTime = dtTime;
     PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
   }
 
