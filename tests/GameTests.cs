@@ -119,7 +119,7 @@ public class GameTests
   public void Job04_TappedFoodIsEatenForCoinsAndExp()
   {
     GameMng gm = start();
-    ObjFoodType S_Food = gm.listFoodAppear[0];
+    ObjFoodType S_Food = gm.listFoodAppear.First(f => 1 + gm.fArrFoodSpec[f.iFoodType] < gm.iNeedExpStory30);
     Assert.True(GameHost.Click(S_Food.goObj));
     Assert.False(GameHost.Click(S_Food.goObj));
     Assert.NotNull(find("Panel2/TapParticle(Clone)"));
