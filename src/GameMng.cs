@@ -2835,7 +2835,7 @@ public class GameMng : GamePropertyMng
   {
     if (S_Setting.goObj&&PPMng.Instance.iReview == 1)
     {
-      PPMng.Instance.setPPeview(2);
+      PPMng.Instance.setPPReview(2);
       ctrlPopUpSetting(false);
       goThankYouReviewPopUp = MyMethod.setInstantiate(strGameResPath + "ThankYouReviewPopUp");
       MyMethod.setParrent(ref goThankYouReviewPopUp, ref goPanel4, new Vector3(1f, 1f, 1f), new Vector3(0, 0, 0));
@@ -3235,7 +3235,7 @@ public class GameMng : GamePropertyMng
   {
     if (PPMng.Instance.iReview == 0)
     {
-      PPMng.Instance.setPPeview(1);
+      PPMng.Instance.setPPReview(1);
 #if UNITY_IOS
       Application.OpenURL(gcApp.AppStoreUrl);
 #elif UNITY_ANDROID

@@ -194,7 +194,7 @@ public class PPMng
 
   // 0:未レビュー 1:レビューした 2:お礼済み
   public void getPPReview() { iReview = PlayerPrefs.GetInt("Review", 0); }
-  public void setPPeview(int iState)
+  public void setPPReview(int iState)
   {
     iReview = iState;
     PlayerPrefs.SetInt("Review", iState);
