@@ -110,7 +110,7 @@ public class GameMng : GamePropertyMng
       setGameDisplay();
       
       //一定時間置いてたらフードを一気に出す
-      string strEndTime = PPMng.Instance.getPPELastFoorAppearTime();
+      string strEndTime = PPMng.Instance.getPPELastFoodAppearTime();
       if (strEndTime != null && strEndTime != string.Empty && PPMng.Instance.iNowlv < iMaxLv)
       {
         Int64 iEndTime = System.Convert.ToInt64(strEndTime);
@@ -217,7 +217,7 @@ public class GameMng : GamePropertyMng
         gcApp = GetComponent<AppMng>();
 
         //一定時間置いてたらフードを一気に出す
-        string strEndTime = PPMng.Instance.getPPELastFoorAppearTime();
+        string strEndTime = PPMng.Instance.getPPELastFoodAppearTime();
         if (strEndTime != null && strEndTime != string.Empty && PPMng.Instance.iNowlv < iMaxLv)
         {
           Int64 iEndTime = System.Convert.ToInt64(strEndTime);
@@ -1163,7 +1163,7 @@ public class GameMng : GamePropertyMng
     MyMethod.setParrent(ref listFoodAppear, ref goPanel2, new Vector3(1f, 1f, 1f), new Vector3(iPosX, iPosY, 0));
 
     Int64 iNowTime = DateTime.Now.Ticks;
-    PPMng.Instance.setPPLastFoorAppearTime(iNowTime.ToString());
+    PPMng.Instance.setPPLastFoodAppearTime(iNowTime.ToString());
   }
 
   // フードが食べられた場合

@@ -160,8 +160,8 @@ public class PPMng
   //====================
   //      フード・ガチャ
   //====================
-  public string getPPELastFoorAppearTime() { return PlayerPrefs.GetString("LastFoodAppearTime"); }
-  public void setPPLastFoorAppearTime(string strTicks) { PlayerPrefs.SetString("LastFoodAppearTime", strTicks); }
+  public string getPPELastFoodAppearTime() { return PlayerPrefs.GetString("LastFoodAppearTime"); }
+  public void setPPLastFoodAppearTime(string strTicks) { PlayerPrefs.SetString("LastFoodAppearTime", strTicks); }
 
   // フードの種類ごとの出現数
   public void setPPAddFoodAppearNum(int iFoodType)
