@@ -788,7 +788,7 @@ public class GameMng : GamePropertyMng
     DateTime dtNow = DateTime.Now;
 
     // 差を求める
-    TimeSpan spr = dtNow - PPMng.Instance.dtBoforeGachaTime;
+    TimeSpan spr = dtNow - PPMng.Instance.dtBeforeGachaTime;
     TimeSpan nspr = ts - spr;
 
     int iNow = PPMng.Instance.getPPGachaGagePoint();
@@ -817,7 +817,7 @@ public class GameMng : GamePropertyMng
         }
 
         // 回復した間隔の分だけ時間を進める（離れていた間の残りは次の回で回復する）
-        saveGachaTime(PPMng.Instance.dtBoforeGachaTime + ts);
+        saveGachaTime(PPMng.Instance.dtBeforeGachaTime + ts);
       }
     }
     else
@@ -903,8 +903,8 @@ public class GameMng : GamePropertyMng
   private void saveGachaTime(DateTime dtTime)
   {
     //保存する
-    PPMng.Instance.dtBoforeGachaTime = dtTime;
-    PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBoforeGachaTime.ToString());
+    PPMng.Instance.dtBeforeGachaTime = dtTime;
+    PPMng.Instance.setPPELastGachaTime(PPMng.Instance.dtBeforeGachaTime.ToString());
   }
 
   // ゲージを減らす関数

@@ -35,7 +35,7 @@ public class PPMng
   public char[] cPurchasedItems;
   public char[] cCharProfBtnOpenAry;
   public char[] cStillBtnOpenAry;
-  public DateTime dtBoforeGachaTime;
+  public DateTime dtBeforeGachaTime;
 
   //====================
   //      レベル・ストーリー
@@ -176,8 +176,8 @@ public class PPMng
   public DateTime getPPELastGachaTime()
   {
     string strTime = PlayerPrefs.GetString("LastGachaTime");
-    dtBoforeGachaTime = strTime == string.Empty ? DateTime.Now : DateTime.Parse(strTime);
-    return dtBoforeGachaTime;
+    dtBeforeGachaTime = strTime == string.Empty ? DateTime.Now : DateTime.Parse(strTime);
+    return dtBeforeGachaTime;
   }
   public void setPPELastGachaTime(string strTime) { PlayerPrefs.SetString("LastGachaTime", strTime); }
 

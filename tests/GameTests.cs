@@ -600,7 +600,7 @@ public class GameTests
     PlayerPrefs.SetString("LastGachaTime", DateTime.Now.AddMinutes(-4).ToString());
     start();
     Engine.Pause(true);
-    PPMng.Instance.dtBoforeGachaTime -= TimeSpan.FromMinutes(11);
+    PPMng.Instance.dtBeforeGachaTime -= TimeSpan.FromMinutes(11);
     Engine.Pause(false);
     Engine.Run(4f);
     Assert.Equal(5, PlayerPrefs.GetInt("GachaGagePoint"));
