@@ -11,7 +11,7 @@ using MyLibrary.MyDataType;
 public class GameMng : GamePropertyMng
 {
 #region 定義
-  private char[] aryTmp = { '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '0', '0', '0' };
+  private char[] aryStillPreAllGeted = { '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '1', '0', '0', '0' };
 
   private AudioSource asUIRoot;
   // push
@@ -540,7 +540,7 @@ public class GameMng : GamePropertyMng
     S_HStatus.goExp = S_HStatus.goObj.transform.FindChild("Exp").gameObject;
     S_HStatus.goExpText = S_HStatus.goObj.transform.FindChild("ExpTxt").gameObject;
     S_HStatus.goLv = S_HStatus.goObj.transform.FindChild("Lv").gameObject;
-    S_HStatus.goLvs = getChildred(S_HStatus.goLv);
+    S_HStatus.goLvs = getChildren(S_HStatus.goLv);
     S_HStatus.uisLvs = new UISprite[S_HStatus.goLvs.Length];
     for (int i = 0; i < S_HStatus.goLvs.Length; i++)
     {
@@ -855,7 +855,7 @@ public class GameMng : GamePropertyMng
     TimeSpan nowspr = dtNow - dtBef;
 
     goHamuGagePoint = new GameObject[5];
-    goHamuGagePoint = getChildred(goHamuGage, true);
+    goHamuGagePoint = getChildren(goHamuGage, true);
     
     Int64 iTmpTime = nowspr.Ticks / 10000000;
     int iGetPointNum = (int)(iTmpTime / fTimeSpan);
@@ -935,7 +935,7 @@ public class GameMng : GamePropertyMng
   }
 
   // 子要素を返す
-  public GameObject[] getChildred(GameObject parrentObj, bool includeInactive = false)
+  public GameObject[] getChildren(GameObject parrentObj, bool includeInactive = false)
   {
     return (from c in parrentObj.GetComponentsInChildren<Transform>(includeInactive)
             where c != parrentObj.transform
@@ -1043,8 +1043,8 @@ public class GameMng : GamePropertyMng
     }
 
     //今回の出現をトータルに足す
-    int iAppearTory = iRateN + iRateR + iRateSR;
-    int iVal = UnityEngine.Random.Range(1, iAppearTory + 1);
+    int iAppearTotal = iRateN + iRateR + iRateSR;
+    int iVal = UnityEngine.Random.Range(1, iAppearTotal + 1);
 
     //いままでフードが何個出現されたかをセーブしておく
     if (iListFoodNum < Int32.MaxValue)
@@ -1900,7 +1900,7 @@ public class GameMng : GamePropertyMng
         case "4_1_3":
 
         case "4_2_3":
-          if (PPMng.Instance.cViewedStorys[21] == '0' && stilPreAllGeted()/*4章時点でスチルが全部解放されてた場合*/)
+          if (PPMng.Instance.cViewedStorys[21] == '0' && stillPreAllGeted()/*4章時点でスチルが全部解放されてた場合*/)
           {
             PPMng.Instance.setStoryCSVName("4_9_1");
 
@@ -1920,25 +1920,25 @@ public class GameMng : GamePropertyMng
   }
 
   //すでに章4時点にすでにスチル獲得してるか
-  private bool stilPreAllGeted()
+  private bool stillPreAllGeted()
   {
-    bool bIsDif = true;
-    if (PPMng.Instance.cStillBtnOpenAry.Length != aryTmp.Length)
+    bool bIsSame = true;
+    if (PPMng.Instance.cStillBtnOpenAry.Length != aryStillPreAllGeted.Length)
     {
-      bIsDif = false;
+      bIsSame = false;
     }
     else
     {
-      for (int i = 0; i < aryTmp.Length; i++)
+      for (int i = 0; i < aryStillPreAllGeted.Length; i++)
       {
-        if (aryTmp[i].Equals(PPMng.Instance.cStillBtnOpenAry[i]) == false)
+        if (aryStillPreAllGeted[i].Equals(PPMng.Instance.cStillBtnOpenAry[i]) == false)
         {
-          bIsDif = false;
+          bIsSame = false;
         }
       }
     }
 
-    if (bIsDif)
+    if (bIsSame)
     {
       return true;
     }
