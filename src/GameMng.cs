@@ -115,7 +115,7 @@ public class GameMng : GamePropertyMng
       {
         Int64 iEndTime = System.Convert.ToInt64(strEndTime);
         Int64 iNowTime = DateTime.Now.Ticks;
-        Int64 iTmpTime = (iNowTime - iEndTime) / 10000000;
+        Int64 iTmpTime = (iNowTime - iEndTime) / TimeSpan.TicksPerSecond;
         int iAppearNum = (int)(iTmpTime / fFoodAppearTime);
         if (iFoodMaxNum < iAppearNum + listFoodAppear.Count)
         {
@@ -222,7 +222,7 @@ public class GameMng : GamePropertyMng
         {
           Int64 iEndTime = System.Convert.ToInt64(strEndTime);
           Int64 iNowTime = DateTime.Now.Ticks;
-          Int64 iTmpTime = (iNowTime - iEndTime) / 10000000;
+          Int64 iTmpTime = (iNowTime - iEndTime) / TimeSpan.TicksPerSecond;
           int iAppearNum = (int)(iTmpTime / fFoodAppearTime);
           if (iFoodMaxNum < iAppearNum + listFoodAppear.Count)
           {
@@ -857,7 +857,7 @@ public class GameMng : GamePropertyMng
     goHamuGagePoint = new GameObject[5];
     goHamuGagePoint = getChildren(goHamuGage, true);
     
-    Int64 iTmpTime = nowspr.Ticks / 10000000;
+    Int64 iTmpTime = nowspr.Ticks / TimeSpan.TicksPerSecond;
     int iGetPointNum = (int)(iTmpTime / fTimeSpan);
     if (5 < PPMng.Instance.getPPGachaGagePoint() + iGetPointNum)
     {
