@@ -570,7 +570,7 @@ public class GameMng : GamePropertyMng
     if ((PPMng.Instance.iNowlv + 1) <= iMaxLv)
     {
       S_Header.S_Status.uilExpText.text = PPMng.Instance.iNowExp.ToString() + '/' + iNeedExpNextLv.ToString();
-      float fNowExpPar = (float)PPMng.Instance.iNowExp / (float)iNeedExpNextLv;
+      float fNowExpPar = (float)PPMng.Instance.iNowExp / iNeedExpNextLv;
       S_Header.S_Status.uisExp.fillAmount = fNowExpPar;
     }
     else
@@ -854,7 +854,6 @@ public class GameMng : GamePropertyMng
 
     TimeSpan nowspr = dtNow - dtBef;
 
-    goHamuGagePoint = new GameObject[5];
     goHamuGagePoint = getChildren(goHamuGage, true);
     
     Int64 iTmpTime = nowspr.Ticks / TimeSpan.TicksPerSecond;
@@ -1187,8 +1186,7 @@ public class GameMng : GamePropertyMng
 
   IEnumerator scCreateMoney(int iFoodType)
   {
-    int iMoneyNum;
-    iMoneyNum = iCoinGetNums[iFoodType];
+    int iMoneyNum = iCoinGetNums[iFoodType];
     genCon();
     if (1 < iMoneyNum)
     {
@@ -1242,8 +1240,7 @@ public class GameMng : GamePropertyMng
 
   private string selectCSV()
   {
-    string strTmp =  PPMng.Instance.iNowlv.ToString() + "_" + PPMng.Instance.iNowStoryNo.ToString() + "_" + PPMng.Instance.iNowStoryPercentage.ToString();
-    return strTmp;
+    return PPMng.Instance.iNowlv.ToString() + "_" + PPMng.Instance.iNowStoryNo.ToString() + "_" + PPMng.Instance.iNowStoryPercentage.ToString();
   }
 
   //画家Lvを上げる処理
@@ -2940,8 +2937,7 @@ public class GameMng : GamePropertyMng
     if (strArrArg[0] != "0")
     {
       PPMng.Instance.setPPHaveItem1(PPMng.Instance.iHaveItem1 - 1);
-      string[] sTmpArry = { "Item" };
-      closePopUp(sTmpArry);
+      closePopUp(new string[] { "Item" });
     }
 
     onOffFoter(new string[] { "2" });
@@ -2987,8 +2983,7 @@ public class GameMng : GamePropertyMng
     MyMethod.setParrent(ref goItemUseBg, ref goPanel1, new Vector3(1f, 1f, 1f), new Vector3(0, 0, 0));
     Invoke("setItemUse2End", fItemUseTime2);
     PPMng.Instance.setPPHaveItem2(PPMng.Instance.iHaveItem2 - 1);
-    string[] sTmpArry = { "Item" };
-    closePopUp(sTmpArry);
+    closePopUp(new string[] { "Item" });
 
     onOffFoter(new string[] { "2" });
   }
