@@ -65,7 +65,7 @@ public class GameTests
   const string SETTING = "Panel4/Setting(Clone)/";
 
   [Fact]
-  public void Job01_NewPlayerGetsOpening()
+  public void NewPlayerGetsOpening()
   {
     restart();
     Assert.NotNull(find("Panel4/OpPanel(Clone)"));
@@ -76,7 +76,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job01_OpeningState2GoesToStoryScene()
+  public void OpeningState2GoesToStoryScene()
   {
     PlayerPrefs.SetInt("OpeningState", 2);
     restart();
@@ -84,7 +84,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job02_OpeningEndsInGameDisplay()
+  public void OpeningEndsInGameDisplay()
   {
     GameMng gm = restart();
     Assert.True(click("Panel4/OpPanel(Clone)/StartBtn"));
@@ -103,7 +103,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job03_FoodAppearsOverTimeUpToMax()
+  public void FoodAppearsOverTimeUpToMax()
   {
     PlayerPrefs.SetString("LastFoodAppearTime", DateTime.Now.Ticks.ToString());
     GameMng gm = start();
@@ -116,7 +116,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job04_TappedFoodIsEatenForCoinsAndExp()
+  public void TappedFoodIsEatenForCoinsAndExp()
   {
     GameMng gm = start();
     ObjFoodType S_Food = gm.listFoodAppear.First(f => 1 + gm.fArrFoodSpec[f.iFoodType] < gm.iNeedExpStory30);
@@ -131,7 +131,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job05_TappedCoinRaisesMoney()
+  public void TappedCoinRaisesMoney()
   {
     GameMng gm = start();
     eat(gm);
@@ -144,7 +144,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job06_StoryProgressLoadsStoryScene()
+  public void StoryProgressLoadsStoryScene()
   {
     save(1, "1_1_1", 1, 29);
     GameMng gm = start();
@@ -159,7 +159,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job06_LastStoryOfLevelRaisesLevel()
+  public void LastStoryOfLevelRaisesLevel()
   {
     save(1, "1_1_3", 3, 99);
     GameMng gm = start();
@@ -172,7 +172,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job07_StoryPanelReplaysStoryAndEndingAndReopens()
+  public void StoryPanelReplaysStoryAndEndingAndReopens()
   {
     start();
     Assert.True(click(FOOTER + "Story"));
@@ -194,7 +194,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job08_ChangeButtonShowsAndHidesFooter()
+  public void ChangeButtonShowsAndHidesFooter()
   {
     GameMng gm = start();
     Assert.Equal(-120f, find(FOOTER + "Item").transform.localPosition.y);
@@ -212,7 +212,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job09_PopUpsOpenAndClose()
+  public void PopUpsOpenAndClose()
   {
     GameMng gm = start();
     string[][] popUps =
@@ -260,7 +260,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job10_Item1SpeedsFoodAndSurvivesRestart()
+  public void Item1SpeedsFoodAndSurvivesRestart()
   {
     PlayerPrefs.SetInt("HaveItem1", 1);
     PlayerPrefs.SetString("LastFoodAppearTime", DateTime.Now.Ticks.ToString());
@@ -292,7 +292,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job10_Item2DoublesExpForItsTime()
+  public void Item2DoublesExpForItsTime()
   {
     PlayerPrefs.SetInt("HaveItem2", 1);
     GameMng gm = start();
@@ -313,7 +313,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job11_GachaDrawSpendsAGaugePoint()
+  public void GachaDrawSpendsAGaugePoint()
   {
     PlayerPrefs.SetInt("GachaGagePoint", 1);
     PlayerPrefs.SetString("LastGachaTime", DateTime.Now.ToString());
@@ -334,7 +334,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job12_Settings()
+  public void SettingsSoundLinksReviewAndReset()
   {
     PlayerPrefs.SetString("PurchasedItem", "010000");
     start();
@@ -376,7 +376,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job13_HelpPagesTurnUntilClose()
+  public void HelpPagesTurnUntilClose()
   {
     restart();
     Assert.True(click("Panel4/OpPanel(Clone)/StartBtn"));
@@ -393,7 +393,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job14_PauseAndResume()
+  public void PauseAndResume()
   {
     PlayerPrefs.SetInt("StillGet", 1);
     PlayerPrefs.SetString("LastFoodAppearTime", DateTime.Now.Ticks.ToString());
@@ -416,7 +416,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job15_StillGetThenStillBonus()
+  public void StillGetThenStillBonus()
   {
     save(3, "3_1_2", 2, 179);
     GameMng gm = start();
@@ -439,7 +439,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job16_PurchasedItemsTakeEffect()
+  public void PurchasedItemsTakeEffect()
   {
     PlayerPrefs.SetString("PurchasedItem", "111110");
     GameMng gm = start();
@@ -454,7 +454,7 @@ public class GameTests
   }
 
   [Fact]
-  public void Job17_BgmByClubAndFinishedSoundsRemoved()
+  public void BgmByClubAndFinishedSoundsRemoved()
   {
     PlayerPrefs.SetInt("ClubActType", 2);
     GameMng gm = start();
